@@ -1,0 +1,144 @@
+namespace Moon {
+	/// <summary>
+	/// Holds either a value set in the Inspector or a reference described by m_data. Only the two
+	/// SerializeField members persist in scenes and assets. The same layout repeats for the int,
+	/// long, matrix and rotation wrappers, so a field change here usually belongs in all five.
+	/// </summary>
+	[System.Serializable]
+	public class MoonFloat : IWelviNo<float>, IWelviNo {
+		[UnityEngine.SerializeField]
+		private float m_staticValue;
+		[UnityEngine.SerializeField]
+		private Moon.WelviNoData m_data;
+		/// <summary>
+		/// These flags and the resolver are not serialized, so Unity leaves them at false or null
+		/// on every load. They must not be relied on to survive a scene or asset reload.
+		/// </summary>
+		private bool m_isInitialized;
+		private bool m_isStatic;
+		private bool m_canResolve;
+		private Moon.IWelviNoResolver m_resolver;
+		/// <summary>
+		/// Typed as the same IWelviNo&lt;float&gt; contract as this class, so a proxy can stand in
+		/// wherever the wrapper itself is accepted.
+		/// </summary>
+		private Moon.IWelviNo<float> m_cachedProxyType;
+		public bool IsCrossSceneReference { get; }
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsStaticValue { get; }
+		/// <summary>
+		/// The context parameter is marked Optional with no default, so a C# caller that omits it
+		/// passes null. Each overload taking a context must accept a null one.
+		/// </summary>
+		public float Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(float); }
+		public float SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(float); }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		/// <summary>
+		/// Follows the usual Try pattern: the out value is always assigned, even when false is
+		/// returned, so callers must check the result before using it.
+		/// </summary>
+		public bool TryResolve(out System.Single value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(float); return false; }
+		public void SetStaticValue(float newValue) { }
+		public void SetValueInResolver(float newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
+		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+	}
+	[System.Serializable]
+	public class MoonInt : IWelviNo<int>, IWelviNo {
+		[UnityEngine.SerializeField]
+		private int m_staticValue;
+		[UnityEngine.SerializeField]
+		private Moon.WelviNoData m_data;
+		/// <summary>
+		/// Not serialized, like the other runtime state below, so it resets to false after each
+		/// load.
+		/// </summary>
+		private bool m_isInitialized;
+		private bool m_isStatic;
+		private bool m_canResolve;
+		private Moon.IWelviNoResolver m_resolver;
+		private Moon.IWelviNo<int> m_cachedProxyType;
+		public bool IsCrossSceneReference { get; }
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsStaticValue { get; }
+		public int Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(int); }
+		public int SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(int); }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		public bool TryResolve(out System.Int32 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(int); return false; }
+		public void SetStaticValue(int newValue) { }
+		public void SetValueInResolver(int newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
+		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+	}
+	[System.Serializable]
+	public class MoonLong : IWelviNo<long>, IWelviNo {
+		[UnityEngine.SerializeField]
+		private long m_staticValue;
+		[UnityEngine.SerializeField]
+		private Moon.WelviNoData m_data;
+		private bool m_isInitialized;
+		private bool m_isStatic;
+		private bool m_canResolve;
+		private Moon.IWelviNoResolver m_resolver;
+		private Moon.IWelviNo<long> m_cachedProxyType;
+		public bool IsCrossSceneReference { get; }
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsStaticValue { get; }
+		public long Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(long); }
+		public long SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(long); }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		public bool TryResolve(out System.Int64 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(long); return false; }
+		public void SetStaticValue(long newValue) { }
+		public void SetValueInResolver(long newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
+		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+	}
+	[System.Serializable]
+	public class MoonMatrix4x4 : IWelviNo<UnityEngine.Matrix4x4>, IWelviNo {
+		[UnityEngine.SerializeField]
+		private UnityEngine.Matrix4x4 m_staticValue;
+		[UnityEngine.SerializeField]
+		private Moon.WelviNoData m_data;
+		private bool m_isInitialized;
+		private bool m_isStatic;
+		private bool m_canResolve;
+		private Moon.IWelviNoResolver m_resolver;
+		private Moon.IWelviNo<UnityEngine.Matrix4x4> m_cachedProxyType;
+		public bool IsCrossSceneReference { get; }
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsStaticValue { get; }
+		public UnityEngine.Matrix4x4 Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Matrix4x4); }
+		public UnityEngine.Matrix4x4 SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Matrix4x4); }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		/// <summary>
+		/// When this returns false, value is the all-zero matrix, not the identity.
+		/// </summary>
+		public bool TryResolve(out UnityEngine.Matrix4x4 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Matrix4x4); return false; }
+		public void SetStaticValue(UnityEngine.Matrix4x4 newValue) { }
+		public void SetValueInResolver(UnityEngine.Matrix4x4 newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
+		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+	}
+	[System.Serializable]
+	public class MoonQuaternion : IWelviNo<UnityEngine.Quaternion>, IWelviNo {
+		[UnityEngine.SerializeField]
+		private UnityEngine.Quaternion m_staticValue;
+		[UnityEngine.SerializeField]
+		private Moon.WelviNoData m_data;
+		private bool m_isInitialized;
+		private bool m_isStatic;
+		private bool m_canResolve;
+		private Moon.IWelviNoResolver m_resolver;
+		private Moon.IWelviNo<UnityEngine.Quaternion> m_cachedProxyType;
+		public bool IsCrossSceneReference { get; }
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsStaticValue { get; }
+		public UnityEngine.Quaternion Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Quaternion); }
+		public UnityEngine.Quaternion SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Quaternion); }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		/// <summary>
+		/// When this returns false, value is the zero quaternion, so a caller that ignores the
+		/// result gets an invalid rotation.
+		/// </summary>
+		public bool TryResolve(out UnityEngine.Quaternion value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Quaternion); return false; }
+		public void SetStaticValue(UnityEngine.Quaternion newValue) { }
+		public void SetValueInResolver(UnityEngine.Quaternion newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
+		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+	}
+}
