@@ -66,7 +66,7 @@ public class ReferenceTester : MonoBehaviour
         testText += GetGUITextForTestValues(GOValueDirect, GOValueStatic, GOValueDataProvider);
         // Passes null for the direct and fixed columns, so only the interface's resolved type is
         // shown.
-        testText += GetGUITextForTestValues(null, null, InterfaceStatic.WelviNo);
+        testText += GetGUITextForTestValues(null, null, InterfaceStatic);
 
         testText += "---- List values tests ----\n";
         testText += GetGUITextForMoonReferenceListTestValues(GOWelviNoList);
@@ -98,7 +98,7 @@ public class ReferenceTester : MonoBehaviour
         foreach (var moonReference in list)
         {
             // The data provider column is null for list items, so it prints empty.
-            returnString += GetGUITextForTestValues(moonReference.Unsafe_ReturnObject, moonReference.WelviNo, null);
+            returnString += GetGUITextForTestValues(moonReference.GetTypeData().UnityObjectRef as T, moonReference, null);
         }
 
         return returnString;
@@ -113,7 +113,7 @@ public class ReferenceTester : MonoBehaviour
 
         foreach (var item in list)
         {
-            returnString += GetGUITextForTestValues(item.Value, item.WelviNo, null);
+            returnString += GetGUITextForTestValues(item.Resolve(), item, null);
         }
 
         return returnString;
@@ -122,32 +122,32 @@ public class ReferenceTester : MonoBehaviour
     void LogValues()
     {
         Debug.Log(IntValueDirect);
-        Debug.Log(IntValueStatic.Value);
-        Debug.Log(IntValueDataProvider.Value);
+        Debug.Log(IntValueStatic.Resolve());
+        Debug.Log(IntValueDataProvider.Resolve());
 
         Debug.Log("----");
 
         Debug.Log(StringValueDirect);
-        Debug.Log(StringValueStatic.Value);
-        Debug.Log(StringValueDataProvider.Value);
+        Debug.Log(StringValueStatic.Resolve());
+        Debug.Log(StringValueDataProvider.Resolve());
 
         Debug.Log("----");
 
         Debug.Log(Vector3ValueDirect);
-        Debug.Log(Vector3ValueStatic.Value);
-        Debug.Log(Vector3ValueDataProvider.Value);
+        Debug.Log(Vector3ValueStatic.Resolve());
+        Debug.Log(Vector3ValueDataProvider.Resolve());
 
         Debug.Log("----");
 
         Debug.Log(GOValueDirect);
-        Debug.Log(GOValueStatic.Value);
-        Debug.Log(GOValueDataProvider.Value);
+        Debug.Log(GOValueStatic.Resolve());
+        Debug.Log(GOValueDataProvider.Resolve());
 
         Debug.Log("----");
 
-        Debug.Log(InterfaceDataProvider.WelviNo);
-        Debug.Log(InterfaceDataProvider.WelviNo.SafeGetValue());
-        Debug.Log(InterfaceDataProvider.WelviNo.Value);
+        Debug.Log(InterfaceDataProvider);
+        Debug.Log(InterfaceDataProvider.SafeResolve());
+        Debug.Log(InterfaceDataProvider.Resolve());
     }
 
     /// <summary>
@@ -160,14 +160,14 @@ public class ReferenceTester : MonoBehaviour
 
         for (int i = 0; i < iterationCount; i++)
         {
-            staticValue.Value = normalValue;
-            dummyValue = staticValue.Value;
+            staticValue.SetStaticValue(normalValue);
+            dummyValue = staticValue.Resolve();
         }
 
         for (int i = 0; i < iterationCount; i++)
         {
-            dynamicDataValue.Value = normalValue;
-            dummyValue = dynamicDataValue.Value;
+            dynamicDataValue.SetValueInResolver(normalValue);
+            dummyValue = dynamicDataValue.Resolve();
         }
 
         // Throws if the last value read is null, as for a reference type.

@@ -14,6 +14,11 @@ namespace Moon
 	{
 		public string CustomInspectorName { get; private set; }
 		public DataProviderID ID;
+
+		public DynamicDataExportClassAttribute(DataProviderID id)
+		{
+			ID = id;
+		}
 	}
 
 	[Serializable]
@@ -35,6 +40,10 @@ namespace Moon
 
 		public DynamicDataLinkSerializedData(UnityEngine.Object targetObject, MemberInfo targetMemberInfo) : this()
 		{
+			TargetObject = targetObject;
+			TargetMemberType = targetMemberInfo is MethodInfo ? DynamicDataLinkUtils.DataTargetMemberType.Method : DynamicDataLinkUtils.DataTargetMemberType.Property;
+			ClassID = DynamicDataLinkUtils.GetClassID(targetObject.GetType(), targetMemberInfo);
+			FieldID = DynamicDataLinkUtils.GetFieldID(targetObject.GetType(), targetMemberInfo);
 		}
 	}
 
@@ -50,19 +59,22 @@ namespace Moon
 
 		public bool Init(DynamicDataLinkSerializedData data, MemberInfo memberInfo)
 		{
-			return false;
+			Data = data;
+			m_targetMemberInfo = memberInfo;
+			CreateReflectionData(memberInfo);
+			return IsValid;
 		}
 
 		#endregion
 
 		#region Public Properties and Methods
 
-		public bool IsValid { get; }
+		public bool IsValid => m_getValueDelegate != null || m_getValueWithContextDelegate != null;
 
-		public UnityEngine.Object TargetObject { get; }
-		public MemberInfo TargetMemberInfo { get; }
+		public UnityEngine.Object TargetObject => Data.TargetObject;
+		public MemberInfo TargetMemberInfo => m_targetMemberInfo;
 
-		public Type ReturnedValueType { get; }
+		public Type ReturnedValueType => m_returnedValueType;
 
 		/// <summary>
 		/// Marked so ahead-of-time data is generated for each T, which IL2CPP needs because it
@@ -71,17 +83,17 @@ namespace Moon
 		[GenerateAOTData]
 		public T GetValue(IMoonResolverContext context)
 		{
-			return default(T);
+			return m_getValueWithContextDelegate != null ? m_getValueWithContextDelegate(context) : m_getValueDelegate();
 		}
 
 		public bool IsLinkForObjectAndMemberInfoCombo(UnityEngine.Object targetObject, MemberInfo targetMemberInfo)
 		{
-			return false;
+			return Data.TargetObject == targetObject && m_targetMemberInfo == targetMemberInfo;
 		}
 
 		public DynamicDataLinkSerializedData GetSerializedData()
 		{
-			return default;
+			return Data;
 		}
 
 		#endregion
@@ -90,6 +102,14 @@ namespace Moon
 
 		private void CreateReflectionData(MemberInfo memberInfo)
 		{
+			m_returnedValueType = typeof(T);
+			var method = memberInfo as MethodInfo ?? (memberInfo as PropertyInfo)?.GetGetMethod();
+			if (method == null) return;
+			Delegate Bind(Type delegateType) => method.IsStatic ? Delegate.CreateDelegate(delegateType, method) : Delegate.CreateDelegate(delegateType, Data.TargetObject, method);
+			if (method.GetParameters().Length == 1)
+				m_getValueWithContextDelegate = (Func<IMoonResolverContext, T>)Bind(typeof(Func<IMoonResolverContext, T>));
+			else
+				m_getValueDelegate = (Func<T>)Bind(typeof(Func<T>));
 		}
 
 		#endregion
@@ -98,7 +118,7 @@ namespace Moon
 
 		public override string ToString()
 		{
-			return null;
+			return $"{Data.TargetObject}.{m_targetMemberInfo?.Name}";
 		}
 
 		#endregion
@@ -141,6 +161,8 @@ namespace Moon
 		{
 			public InfoStruct(MemberInfo memberInfo, Type type) : this()
 			{
+				MemberInfo = memberInfo;
+				ReturnType = type;
 			}
 
 			public MemberInfo MemberInfo;
@@ -152,29 +174,60 @@ namespace Moon
 		/// </summary>
 		public static void ResetStatics()
 		{
+			m_classIDMap = null;
+			m_propertyInfoMap = null;
+			m_methodInfoMap = null;
 		}
 
+		// The export classes are the game scripts, which share one assembly with this class
 		private static void WarmAttributeCache()
 		{
+			m_classIDMap = new Dictionary<int, Type>();
+			m_propertyInfoMap = new Dictionary<int, Dictionary<int, MemberInfo>>();
+			m_methodInfoMap = new Dictionary<int, Dictionary<int, MethodInfo>>();
+			foreach (var type in typeof(DynamicDataLinkUtils).Assembly.GetTypes())
+			{
+				var classID = GetClassID(type);
+				if (classID != 0 && m_classIDMap.TryAdd(classID, type))
+					WarmPropertyCache(classID, type);
+			}
 		}
 
 		private static void WarmPropertyCache(int classID, Type type)
 		{
+			var properties = m_propertyInfoMap[classID] = new Dictionary<int, MemberInfo>();
+			var methods = m_methodInfoMap[classID] = new Dictionary<int, MethodInfo>();
+			foreach (var member in type.GetMembers(VALID_BINDING_FLAGS))
+			{
+				if (member.GetCustomAttribute<DynamicDataExportAttribute>() == null) continue;
+				if (member is PropertyInfo property && property.CanRead)
+					properties.TryAdd(GetFieldID(type, member), member);
+				else if (member is MethodInfo method && IsValidMethod(method))
+					methods.TryAdd(GetFieldID(type, member), method);
+			}
 		}
 
 		public static IRuntimeDynamicDataLink CreateRuntimeDynamicDataLinkFromData(DynamicDataLinkSerializedData data)
 		{
-			return null;
+			var info = GetMemberInfoFromID(data);
+			if (info.MemberInfo == null) return null;
+			var link = (IRuntimeDynamicDataLink)Activator.CreateInstance(typeof(RuntimeDynamicDataLink<>).MakeGenericType(info.ReturnType));
+			return link.Init(data, info.MemberInfo) ? link : null;
 		}
 
 		private static InfoStruct GetMemberInfoFromID(DynamicDataLinkSerializedData data)
 		{
-			return default;
+			if (m_classIDMap == null) WarmAttributeCache();
+			if (data.TargetMemberType == DataTargetMemberType.Method)
+				return m_methodInfoMap.TryGetValue(data.ClassID, out var methods) && methods.TryGetValue(data.FieldID, out var method) ? new InfoStruct(method, method.ReturnType) : default;
+			return m_propertyInfoMap.TryGetValue(data.ClassID, out var properties) && properties.TryGetValue(data.FieldID, out var property) ? new InfoStruct(property, ((PropertyInfo)property).PropertyType) : default;
 		}
 
+		// Returns a value and takes nothing or one IMoonResolverContext
 		public static bool IsValidMethod(MethodInfo methodInfo)
 		{
-			return false;
+			var parameters = methodInfo.GetParameters();
+			return methodInfo.ReturnType != typeof(void) && (parameters.Length == 0 || parameters.Length == 1 && parameters[0].ParameterType == typeof(IMoonResolverContext));
 		}
 
 		private static Type HackGetType(string name)
@@ -190,12 +243,14 @@ namespace Moon
 		/// </summary>
 		public static int GetClassID(Type targetObjectType, MemberInfo targetMemberInfo = null)
 		{
-			return 0;
+			var attribute = (targetMemberInfo?.DeclaringType ?? targetObjectType).GetCustomAttribute<DynamicDataExportClassAttribute>(false);
+			return attribute == null ? 0 : (int)attribute.ID;
 		}
 
+		// -1 where the member is not exported
 		public static int GetFieldID(Type targetObjectType, MemberInfo targetMemberInfo)
 		{
-			return 0;
+			return targetMemberInfo.GetCustomAttribute<DynamicDataExportAttribute>()?.ID ?? -1;
 		}
 	}
 }

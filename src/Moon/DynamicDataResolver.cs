@@ -19,12 +19,12 @@ namespace Moon
 
 			public bool Equals(int x, int y)
 			{
-				return false;
+				return x == y;
 			}
 
 			public int GetHashCode(int obj)
 			{
-				return 0;
+				return obj;
 			}
 
 			#endregion
@@ -55,22 +55,30 @@ namespace Moon
 
 		public T ResolveSource<T>(IMoonResolverContext context, WelviNoExtraData resolverExtraData)
 		{
-			return default(T);
+			return GetValueForDataLink<T>(resolverExtraData.IntExtraData, context);
 		}
 
 		public bool CanResolveSource<T>(IMoonResolverContext context, WelviNoExtraData resolverExtraData)
 		{
-			return false;
+			return DoesDataLinkForTypeExist<T>(resolverExtraData.IntExtraData);
+		}
+
+		// This resolver serves every type, each through its own links
+		public IWelviNoResolver GetResolverForTypeID(int typeID)
+		{
+			return this;
 		}
 
 		private bool DoesDataLinkForTypeExist<T>(int guid)
 		{
-			return false;
+			return DataLinks != null && DataLinks.TryGetValue(guid, out var link) && link is RuntimeDynamicDataLink<T>;
 		}
 
 		private T GetValueForDataLink<T>(int guid, IMoonResolverContext context)
 		{
-			return default(T);
+			if (DataLinks != null && DataLinks.TryGetValue(guid, out var link) && link is RuntimeDynamicDataLink<T> typedLink)
+				return typedLink.GetValue(context);
+			throw new InvalidOperationException($"No data link {guid} of type {typeof(T)}");
 		}
 
 		#endregion
@@ -79,6 +87,10 @@ namespace Moon
 
 		public void OnBeforeSerialize()
 		{
+			if (DataLinks == null) return;
+			SerializedDataItems = new List<SerializedDynamicDataLinkItem>();
+			foreach (var pair in DataLinks)
+				SerializedDataItems.Add(new SerializedDynamicDataLinkItem { Guid = pair.Key, DataLinkItem = pair.Value.GetSerializedData() });
 		}
 
 		/// <summary>
@@ -87,6 +99,13 @@ namespace Moon
 		/// </summary>
 		public void OnAfterDeserialize()
 		{
+			DataLinks = new Dictionary<int, IRuntimeDynamicDataLink>(new IntEqualityComparer());
+			if (SerializedDataItems == null) return;
+			foreach (var item in SerializedDataItems)
+			{
+				var link = DynamicDataLinkUtils.CreateRuntimeDynamicDataLinkFromData(item.DataLinkItem);
+				if (link != null) DataLinks[item.Guid] = link;
+			}
 		}
 
 		#endregion

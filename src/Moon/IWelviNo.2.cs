@@ -15,5 +15,9 @@ namespace Moon
 
 		// A bit more verbos safe call that doesn't throw exceptions
 		bool TryResolve(out T value, [Optional]IMoonResolverContext context);
+
+		void SetStaticValue(T newValue);
+
+		void SetValueInResolver(T newValue, [Optional]IMoonResolverContext context);
 	}
 }

@@ -14,12 +14,31 @@ namespace Moon
 		/// </summary>
 		public UnityEngine.Object UnityObjectRef;
 		public WelviNoExtraData ExtraData;
+		public DataType dataType;
+
+		// Static is the zero value, so untouched data gives the holder's static value
+		public enum DataType
+		{
+			Static,
+			AcessorResolver,	// UnityObjectRef is the object that has the resolver
+			Volitile,
+			CrossSceneReference	// UnityObjectRef lives in another scene; ExtraData.IntExtraData is its id
+		}
+
+		public static WelviNoData Default => new WelviNoData { dataType = DataType.Static };
 	}
 
 	[System.Serializable]
 	public struct WelviNoExtraData
 	{
 		public int IntExtraData;
+	}
+
+	// Id of an object in another scene
+	[System.Serializable]
+	public struct CrossSceneReferenceId
+	{
+		public int Id;
 	}
 
 	// A non-template version

@@ -1,4 +1,5 @@
 using System;
+using Moon.Extensions;
 using UnityEngine;
 
 namespace Moon
@@ -28,40 +29,45 @@ namespace Moon
 
 		#region Implementation of IMoonCrossSceneReferenceType
 
-		public bool IsCrossSceneReference { get; }
-		public CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
 
 		#endregion
 
 		#region Implementation of IWelviNo<out bool>
 
-		public bool IsStaticValue { get; }
+		public bool IsStaticValue => m_data.IsStaticValue();
 
 		public bool Resolve(IMoonResolverContext context = null)
 		{
-			return false;
+			CanResolve(context);
+			return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context);
 		}
 		/// <summary>
 		/// Unlike Resolve, meant to be called when the value may not be resolvable.
 		/// </summary>
 		public bool SafeResolve(IMoonResolverContext context = null)
 		{
-			return false;
+			TryResolve(out bool value, context);
+			return value;
 		}
 
 		public bool CanResolve(IMoonResolverContext context = null)
 		{
-			return false;
+			return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
 		}
 
 		public bool TryResolve(out bool value, IMoonResolverContext context = null)
 		{
 			value = false;
-			return false;
+			return WelviNoHolder.TryResolve(this, ref value, context);
 		}
 
 		public void SetStaticValue(bool newValue)
 		{
+			m_staticValue = newValue;
+			m_data = WelviNoData.Default;
+			m_isInitialized = false;
 		}
 
 		/// <summary>
@@ -70,13 +76,15 @@ namespace Moon
 		/// </summary>
 		public void SetValueInResolver(bool newValue, IMoonResolverContext context = null)
 		{
+			CanResolve(context);
+			(m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData);
 		}
 
 		#endregion
 
 		#region Implementation of ISerializableWelviNo
 
-		public WelviNoData GetTypeData() => default(WelviNoData);
+		public WelviNoData GetTypeData() => m_data;
 
 		#endregion
 	}

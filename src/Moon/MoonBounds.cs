@@ -1,4 +1,5 @@
 using System;
+using Moon.Extensions;
 using UnityEngine;
 
 namespace Moon
@@ -29,18 +30,19 @@ namespace Moon
 
 		#region Implementation of IMoonCrossSceneReferenceType
 
-		public bool IsCrossSceneReference { get; }
-		public CrossSceneReferenceId CrossSceneReferenceId { get; }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
 
 		#endregion
 
 		#region Implementation of IWelviNo<out Bounds>
 
-		public bool IsStaticValue { get; }
+		public bool IsStaticValue => m_data.IsStaticValue();
 
 		public Bounds Resolve(IMoonResolverContext context = null)
 		{
-			return default(Bounds);
+			CanResolve(context);
+			return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context);
 		}
 		/// <summary>
 		/// Meant for values that may not resolve; TryResolve also reports whether a value was
@@ -48,22 +50,26 @@ namespace Moon
 		/// </summary>
 		public Bounds SafeResolve(IMoonResolverContext context = null)
 		{
-			return default(Bounds);
+			TryResolve(out Bounds value, context);
+			return value;
 		}
 
 		public bool CanResolve(IMoonResolverContext context = null)
 		{
-			return false;
+			return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
 		}
 
 		public bool TryResolve(out Bounds value, IMoonResolverContext context = null)
 		{
 			value = default(Bounds);
-			return false;
+			return WelviNoHolder.TryResolve(this, ref value, context);
 		}
 
 		public void SetStaticValue(Bounds newValue)
 		{
+			m_staticValue = newValue;
+			m_data = WelviNoData.Default;
+			m_isInitialized = false;
 		}
 
 		/// <summary>
@@ -72,13 +78,15 @@ namespace Moon
 		/// </summary>
 		public void SetValueInResolver(Bounds newValue, IMoonResolverContext context = null)
 		{
+			CanResolve(context);
+			(m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData);
 		}
 
 		#endregion
 
 		#region Implementation of ISerializableWelviNo
 
-		public WelviNoData GetTypeData() => default(WelviNoData);
+		public WelviNoData GetTypeData() => m_data;
 
 		#endregion
 	}

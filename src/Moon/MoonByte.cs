@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Moon.Extensions;
 using UnityEngine;
 
 namespace Moon 
@@ -33,58 +34,65 @@ namespace Moon
         
         public bool IsCrossSceneReference 
         {
-            get { return false; }
+            get { return m_data.IsCrossSceneReference(); }
         }
         
         public CrossSceneReferenceId CrossSceneReferenceId 
         {
-            get { return default; }
+            get { return m_data.GetCrossSceneReferenceId(); }
         }
         
         public bool IsStaticValue 
         {
-            get { return false; }
+            get { return m_data.IsStaticValue(); }
         }
         
         public byte Resolve([Optional] IMoonResolverContext context) 
         {
-            return default;
+            CanResolve(context);
+            return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context);
         }
         
         public byte SafeResolve([Optional] IMoonResolverContext context) 
         {
-            return default;
+            TryResolve(out byte value, context);
+            return value;
         }
         
         /// <summary>
-        /// Always false here, matching TryResolve.
+        /// False when neither the static value nor a resolver can give a value, matching TryResolve.
         /// </summary>
         public bool CanResolve([Optional] IMoonResolverContext context) 
         {
-            return false;
+            return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
         }
         
         /// <summary>
-        /// Always sets value to 0 and returns false, so callers must check the result before using
+        /// When nothing resolves, sets value to 0 and returns false, so callers must check the result before using
         /// value.
         /// </summary>
         public bool TryResolve(out byte value, [Optional] IMoonResolverContext context) 
         {
             value = default(byte);
-            return false;
+            return WelviNoHolder.TryResolve(this, ref value, context);
         }
         
         public void SetStaticValue(byte newValue) 
         {
+            m_staticValue = newValue;
+            m_data = WelviNoData.Default;
+            m_isInitialized = false;
         }
         
         public void SetValueInResolver(byte newValue, [Optional] IMoonResolverContext context) 
         {
+            CanResolve(context);
+            (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData);
         }
         
         public WelviNoData GetTypeData() 
         {
-            return default;
+            return m_data;
         }
     }
 }

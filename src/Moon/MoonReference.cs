@@ -145,6 +145,7 @@ namespace Moon
 
         public bool CanResolve([Optional]IMoonResolverContext context)
         {
+            if (!m_isInitialized) WelviNoHolder.CanResolve(GetTypeData(), ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
             if (m_isStatic) return true;
 
             if (m_canResolve) return true;
@@ -169,7 +170,7 @@ namespace Moon
         {
             var td = GetTypeData();
             td.dataType = WelviNoData.DataType.Static;
-            td.objectValue = newValue as Object;
+            td.UnityObjectRef = newValue as Object;
 
             m_data = td;
         }
@@ -193,7 +194,7 @@ namespace Moon
 
             var td = GetTypeData();
             td.dataType = WelviNoData.DataType.AcessorResolver; //Accessor Resolver only stores the object that has the resolver
-            td.objectValue = resolverObject;
+            td.UnityObjectRef = resolverObject;
             m_data = td;
         }
         public void SetResolver(IWelviNoResolver newResolver, Object resolverObject, int intExtraData)
@@ -202,10 +203,20 @@ namespace Moon
 
             var td = GetTypeData();
             td.dataType = WelviNoData.DataType.AcessorResolver; //Accessor Resolver only stores the object that has the resolver
-            td.objectValue = resolverObject;
-            td.intValue = intExtraData;
+            td.UnityObjectRef = resolverObject;
+            td.ExtraData.IntExtraData = intExtraData;
             m_data = td;
         }
+
+        // Static data gives the object itself, volatile data the volatile value, accessor-resolver data what its resolver gives
+        private T Resolve(WelviNoData data, IMoonResolverContext context)
+        {
+            WelviNoHolder.CanResolve(data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
+            if (data.dataType == WelviNoData.DataType.Volitile) return IsVolitileValueValid() ? m_volatileValue : null;
+            return WelviNoHolder.Resolve(data.UnityObjectRef as T, data, data.IsStaticValue(), m_resolver, m_cachedProxyType, context);
+        }
+
+        public override string ToString() => SafeResolve()?.ToString();
         #endregion
 
         public MoonReference<T> Copy()

@@ -1,3 +1,4 @@
+using Moon.Extensions;
 namespace Moon {
 	/// <summary>
 	/// Holds either a value set in the Inspector or a reference described by m_data. Only the two
@@ -23,24 +24,24 @@ namespace Moon {
 		/// wherever the wrapper itself is accepted.
 		/// </summary>
 		private Moon.IWelviNo<float> m_cachedProxyType;
-		public bool IsCrossSceneReference { get; }
-		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
-		public bool IsStaticValue { get; }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
+		public bool IsStaticValue => m_data.IsStaticValue();
 		/// <summary>
 		/// The context parameter is marked Optional with no default, so a C# caller that omits it
 		/// passes null. Each overload taking a context must accept a null one.
 		/// </summary>
-		public float Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(float); }
-		public float SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(float); }
-		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		public float Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
+		public float SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out float value, context); return value; }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
 		/// <summary>
 		/// Follows the usual Try pattern: the out value is always assigned, even when false is
 		/// returned, so callers must check the result before using it.
 		/// </summary>
-		public bool TryResolve(out System.Single value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(float); return false; }
-		public void SetStaticValue(float newValue) { }
-		public void SetValueInResolver(float newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
-		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+		public bool TryResolve(out System.Single value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(float); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public void SetStaticValue(float newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
+		public void SetValueInResolver(float newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
+		public Moon.WelviNoData GetTypeData() { return m_data; }
 	}
 	[System.Serializable]
 	public class MoonInt : IWelviNo<int>, IWelviNo {
@@ -57,16 +58,17 @@ namespace Moon {
 		private bool m_canResolve;
 		private Moon.IWelviNoResolver m_resolver;
 		private Moon.IWelviNo<int> m_cachedProxyType;
-		public bool IsCrossSceneReference { get; }
-		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
-		public bool IsStaticValue { get; }
-		public int Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(int); }
-		public int SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(int); }
-		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
-		public bool TryResolve(out System.Int32 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(int); return false; }
-		public void SetStaticValue(int newValue) { }
-		public void SetValueInResolver(int newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
-		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
+		public bool IsStaticValue => m_data.IsStaticValue();
+		public int Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
+		public int SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out int value, context); return value; }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
+		public bool TryResolve(out System.Int32 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(int); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public void SetStaticValue(int newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
+		public void SetValueInResolver(int newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
+		public Moon.WelviNoData GetTypeData() { return m_data; }
+		public override string ToString() => SafeResolve().ToString();
 	}
 	[System.Serializable]
 	public class MoonLong : IWelviNo<long>, IWelviNo {
@@ -79,16 +81,16 @@ namespace Moon {
 		private bool m_canResolve;
 		private Moon.IWelviNoResolver m_resolver;
 		private Moon.IWelviNo<long> m_cachedProxyType;
-		public bool IsCrossSceneReference { get; }
-		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
-		public bool IsStaticValue { get; }
-		public long Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(long); }
-		public long SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(long); }
-		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
-		public bool TryResolve(out System.Int64 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(long); return false; }
-		public void SetStaticValue(long newValue) { }
-		public void SetValueInResolver(long newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
-		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
+		public bool IsStaticValue => m_data.IsStaticValue();
+		public long Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
+		public long SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out long value, context); return value; }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
+		public bool TryResolve(out System.Int64 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(long); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public void SetStaticValue(long newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
+		public void SetValueInResolver(long newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
+		public Moon.WelviNoData GetTypeData() { return m_data; }
 	}
 	[System.Serializable]
 	public class MoonMatrix4x4 : IWelviNo<UnityEngine.Matrix4x4>, IWelviNo {
@@ -101,19 +103,19 @@ namespace Moon {
 		private bool m_canResolve;
 		private Moon.IWelviNoResolver m_resolver;
 		private Moon.IWelviNo<UnityEngine.Matrix4x4> m_cachedProxyType;
-		public bool IsCrossSceneReference { get; }
-		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
-		public bool IsStaticValue { get; }
-		public UnityEngine.Matrix4x4 Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Matrix4x4); }
-		public UnityEngine.Matrix4x4 SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Matrix4x4); }
-		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
+		public bool IsStaticValue => m_data.IsStaticValue();
+		public UnityEngine.Matrix4x4 Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
+		public UnityEngine.Matrix4x4 SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out UnityEngine.Matrix4x4 value, context); return value; }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
 		/// <summary>
 		/// When this returns false, value is the all-zero matrix, not the identity.
 		/// </summary>
-		public bool TryResolve(out UnityEngine.Matrix4x4 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Matrix4x4); return false; }
-		public void SetStaticValue(UnityEngine.Matrix4x4 newValue) { }
-		public void SetValueInResolver(UnityEngine.Matrix4x4 newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
-		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+		public bool TryResolve(out UnityEngine.Matrix4x4 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Matrix4x4); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public void SetStaticValue(UnityEngine.Matrix4x4 newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
+		public void SetValueInResolver(UnityEngine.Matrix4x4 newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
+		public Moon.WelviNoData GetTypeData() { return m_data; }
 	}
 	[System.Serializable]
 	public class MoonQuaternion : IWelviNo<UnityEngine.Quaternion>, IWelviNo {
@@ -126,19 +128,19 @@ namespace Moon {
 		private bool m_canResolve;
 		private Moon.IWelviNoResolver m_resolver;
 		private Moon.IWelviNo<UnityEngine.Quaternion> m_cachedProxyType;
-		public bool IsCrossSceneReference { get; }
-		public Moon.CrossSceneReferenceId CrossSceneReferenceId { get; }
-		public bool IsStaticValue { get; }
-		public UnityEngine.Quaternion Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Quaternion); }
-		public UnityEngine.Quaternion SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return default(UnityEngine.Quaternion); }
-		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return false; }
+		public bool IsCrossSceneReference => m_data.IsCrossSceneReference();
+		public Moon.CrossSceneReferenceId CrossSceneReferenceId => m_data.GetCrossSceneReferenceId();
+		public bool IsStaticValue => m_data.IsStaticValue();
+		public UnityEngine.Quaternion Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
+		public UnityEngine.Quaternion SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out UnityEngine.Quaternion value, context); return value; }
+		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
 		/// <summary>
 		/// When this returns false, value is the zero quaternion, so a caller that ignores the
 		/// result gets an invalid rotation.
 		/// </summary>
-		public bool TryResolve(out UnityEngine.Quaternion value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Quaternion); return false; }
-		public void SetStaticValue(UnityEngine.Quaternion newValue) { }
-		public void SetValueInResolver(UnityEngine.Quaternion newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { }
-		public Moon.WelviNoData GetTypeData() { return default(Moon.WelviNoData); }
+		public bool TryResolve(out UnityEngine.Quaternion value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(UnityEngine.Quaternion); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public void SetStaticValue(UnityEngine.Quaternion newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
+		public void SetValueInResolver(UnityEngine.Quaternion newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
+		public Moon.WelviNoData GetTypeData() { return m_data; }
 	}
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface ITestInterface
+{
+}
+
+public class InterfaceTest : MonoBehaviour, ITestInterface
+{
+}
