@@ -200,7 +200,7 @@ namespace Moon
 			foreach (var member in type.GetMembers(VALID_BINDING_FLAGS))
 			{
 				if (member.GetCustomAttribute<DynamicDataExportAttribute>() == null) continue;
-				if (member is PropertyInfo property && property.CanRead)
+				if (member is PropertyInfo)
 					properties.TryAdd(GetFieldID(type, member), member);
 				else if (member is MethodInfo method && IsValidMethod(method))
 					methods.TryAdd(GetFieldID(type, member), method);

@@ -145,7 +145,7 @@ namespace Moon
 
         public bool CanResolve([Optional]IMoonResolverContext context)
         {
-            if (!m_isInitialized) WelviNoHolder.CanResolve(GetTypeData(), ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
+            WelviNoHolder.CanResolve(GetTypeData(), ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context);
             if (m_isStatic) return true;
 
             if (m_canResolve) return true;

@@ -95,11 +95,10 @@ namespace UnityEngine
 
     public struct Color32 { }
 
+    // The GUI draws nowhere here, so a rectangle holds nothing
     public struct Rect
     {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public static class Mathf
