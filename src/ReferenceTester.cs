@@ -75,8 +75,8 @@ public class ReferenceTester : MonoBehaviour
         if (latestPerfResults != null)
             testText += latestPerfResults;
 
-        // The 250000 in this text matches ITERATION_COUNT, but the timing below runs its own 1000
-        // setups and ignores that count.
+        // The 250000 in this text matches ITERATION_COUNT, the number of setups the timing below
+        // runs.
         testText += "Press \"T\" to update perf stats (performs 250000 setups).\n";
 
         GUI.TextArea(new Rect(0, 0, Screen.width, Screen.height), testText);
@@ -176,7 +176,7 @@ public class ReferenceTester : MonoBehaviour
 
     void UpdatePerfValues(int iterationCount)
     {
-        const int updateIterations = 1000;
+        int updateIterations = iterationCount;
 
         var sw = new Stopwatch();
         sw.Start();
@@ -185,7 +185,7 @@ public class ReferenceTester : MonoBehaviour
         MonoBehaviour dummyScript = null;
 
         // Each pass creates a GameObject, adds this component so its setup runs, then queues the
-        // object for destruction. Destroy is deferred to the end of the frame, so all 1000 objects
+        // object for destruction. Destroy is deferred to the end of the frame, so all the objects
         // exist during timing.
         for (int i = 0; i < updateIterations; i++)
         {

@@ -37,6 +37,10 @@ public class ReferenceTests
         Assert.True(reference.CanResolve());
         Assert.Same(target, reference.Resolve());
         Assert.Same(target, reference.SafeResolve());
+
+        var other = new GameObject("Other");
+        reference.SetStaticValue(other);
+        Assert.Same(other, reference.SafeResolve());
     }
 
     [Fact]
@@ -64,6 +68,18 @@ public class ReferenceTests
         reference.SetResolver(resolver, resolver);
         Assert.False(reference.IsStaticValue);
         Assert.Same(target, reference.Resolve());
+        Assert.Same(target, reference.SafeResolve());
+
+        var next = ValueResolver.Create(new GameObject("Next"));
+        reference.SetResolver(next, next);
+        Assert.Same(next.Value, reference.SafeResolve());
+        var empty = ValueResolver.Create(null);
+        reference.SetResolver(empty, empty);
+        Assert.Throws<System.Exception>(() => reference.SafeResolve());
+        Assert.False(reference.CanResolve());
+        reference.SetStaticValue(target);
+        Assert.True(reference.CanResolve());
+        reference.SetResolver(resolver, resolver);
 
         var copy = reference.Copy();
         Assert.Same(target, copy.Resolve());

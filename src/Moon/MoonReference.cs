@@ -96,7 +96,7 @@ namespace Moon
                 return true;
 
             }
-            return value == null;
+            return false;
         }
 
         public bool TryResolve(out T value, [Optional] IMoonResolverContext context)
@@ -173,6 +173,8 @@ namespace Moon
             td.UnityObjectRef = newValue as Object;
 
             m_data = td;
+            m_volatileValue = null;
+            m_isInitialized = false;
         }
 
         public void SetValueInResolver(T newValue, [Optional] IMoonResolverContext context)
@@ -180,6 +182,7 @@ namespace Moon
             if (m_resolver is IMoonReferanceSetter mrs)
             {
                 mrs.SetValue(newValue as Object, context);
+                m_volatileValue = null;
             }
         }
 
@@ -196,6 +199,8 @@ namespace Moon
             td.dataType = WelviNoData.DataType.AcessorResolver; //Accessor Resolver only stores the object that has the resolver
             td.UnityObjectRef = resolverObject;
             m_data = td;
+            m_volatileValue = null;
+            m_isInitialized = false;
         }
         public void SetResolver(IWelviNoResolver newResolver, Object resolverObject, int intExtraData)
         {
@@ -206,6 +211,8 @@ namespace Moon
             td.UnityObjectRef = resolverObject;
             td.ExtraData.IntExtraData = intExtraData;
             m_data = td;
+            m_volatileValue = null;
+            m_isInitialized = false;
         }
 
         // Static data gives the object itself, volatile data the volatile value, accessor-resolver data what its resolver gives
