@@ -75,9 +75,7 @@ public class ReferenceTester : MonoBehaviour
         if (latestPerfResults != null)
             testText += latestPerfResults;
 
-        // The 250000 in this text matches ITERATION_COUNT, the number of setups the timing below
-        // runs.
-        testText += "Press \"T\" to update perf stats (performs 250000 setups).\n";
+        testText += $"Press \"T\" to update perf stats (performs {ITERATION_COUNT} setups).\n";
 
         GUI.TextArea(new Rect(0, 0, Screen.width, Screen.height), testText);
     }
@@ -176,8 +174,6 @@ public class ReferenceTester : MonoBehaviour
 
     void UpdatePerfValues(int iterationCount)
     {
-        int updateIterations = iterationCount;
-
         var sw = new Stopwatch();
         sw.Start();
 
@@ -187,7 +183,7 @@ public class ReferenceTester : MonoBehaviour
         // Each pass creates a GameObject, adds this component so its setup runs, then queues the
         // object for destruction. Destroy is deferred to the end of the frame, so all the objects
         // exist during timing.
-        for (int i = 0; i < updateIterations; i++)
+        for (int i = 0; i < iterationCount; i++)
         {
             var obj = new GameObject("Test");
             dummyScript = obj.AddComponent<ReferenceTester>();
@@ -201,7 +197,7 @@ public class ReferenceTester : MonoBehaviour
         // Average per setup, e.g. 250 ms total over 1000 runs gives 0.25 ms/run.
         latestPerfResults =
             "---- Test results ----\n" +
-            "Create GetDynamicData script/resolvers, data providers, and do Awake: " + (sw.Elapsed.TotalMilliseconds / updateIterations)
+            "Create GetDynamicData script/resolvers, data providers, and do Awake: " + (sw.Elapsed.TotalMilliseconds / iterationCount)
             + " ms/run.\n" +
             scriptSetupString + "\n";
     }

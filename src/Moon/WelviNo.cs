@@ -38,7 +38,7 @@ namespace Moon {
 		/// Follows the usual Try pattern: the out value is always assigned, even when false is
 		/// returned, so callers must check the result before using it.
 		/// </summary>
-		public bool TryResolve(out System.Single value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(float); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public bool TryResolve(out float value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(float); return WelviNoHolder.TryResolve(this, ref value, context); }
 		public void SetStaticValue(float newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
 		public void SetValueInResolver(float newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
 		public Moon.WelviNoData GetTypeData() { return m_data; }
@@ -64,7 +64,7 @@ namespace Moon {
 		public int Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
 		public int SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out int value, context); return value; }
 		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
-		public bool TryResolve(out System.Int32 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(int); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public bool TryResolve(out int value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(int); return WelviNoHolder.TryResolve(this, ref value, context); }
 		public void SetStaticValue(int newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
 		public void SetValueInResolver(int newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
 		public Moon.WelviNoData GetTypeData() { return m_data; }
@@ -87,7 +87,7 @@ namespace Moon {
 		public long Resolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); return WelviNoHolder.Resolve(m_staticValue, m_data, m_isStatic, m_resolver, m_cachedProxyType, context); }
 		public long SafeResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { TryResolve(out long value, context); return value; }
 		public bool CanResolve([System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { return WelviNoHolder.CanResolve(m_data, ref m_isInitialized, ref m_isStatic, ref m_canResolve, ref m_resolver, ref m_cachedProxyType, context); }
-		public bool TryResolve(out System.Int64 value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(long); return WelviNoHolder.TryResolve(this, ref value, context); }
+		public bool TryResolve(out long value, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { value = default(long); return WelviNoHolder.TryResolve(this, ref value, context); }
 		public void SetStaticValue(long newValue) { m_staticValue = newValue; m_data = WelviNoData.Default; m_isInitialized = false; }
 		public void SetValueInResolver(long newValue, [System.Runtime.InteropServices.Optional] Moon.IMoonResolverContext context) { CanResolve(context); (m_resolver as IWelviNoEditableResolver)?.SetValueOnSource(newValue, context, m_data.ExtraData); }
 		public Moon.WelviNoData GetTypeData() { return m_data; }
